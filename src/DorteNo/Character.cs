@@ -1,6 +1,7 @@
 using SytaVio.Animation;
 using FarseerPhysics.Dynamics;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using FarseerPhysics.Factories;
 
 namespace DorteNo
@@ -26,6 +27,14 @@ namespace DorteNo
         public Character(World world, Vector2 position, float width, float height) : base(world, position, width, height)
         {
 
+        }
+
+        /// <summary>
+        /// The sprites face right, so a character facing left is drawn mirrored.
+        /// </summary>
+        protected override SpriteEffects Effects
+        {
+            get { return direction == Direction.Left ? SpriteEffects.FlipHorizontally : SpriteEffects.None; }
         }
     }
 }
