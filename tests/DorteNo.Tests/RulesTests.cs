@@ -33,6 +33,8 @@ namespace DorteNo.Tests
             camera.Zoom = 3f;
             camera.Update(Seconds(0));
             Assert.Equal(2f, camera.Zoom);
+            // The view's point at (0, -10) is the one at the screen's centre, whatever the zoom.
+            Assert.Equal(camera.ScreenCenter, Vector2.Transform(new Vector2(0f, -10f), camera.View));
         }
 
         [Fact]

@@ -146,12 +146,13 @@ namespace SytaVio.Camera
             // position around its start. With initial 0 and position 5, the translation is -5, so
             // the world moves left as the camera moves right. Y uses the position as it is.
             Vector2 translation = new Vector2(this.initialPosition.X + (initialPosition.X - position.X), position.Y);
-            // The order is translation, then rotation, then scale. Centring happens before
-            // rotation and zoom, so they act about the screen's top-left corner. The Z scale of 0
+            // The order is translation, then rotation, then scale, then centring. Centring comes
+            // last, so rotation and zoom act about the screen's centre. The Z scale of 0
             // flattens depth.
-            view = Matrix.CreateTranslation(new Vector3(translation + ScreenCenter, 0)) *
+            view = Matrix.CreateTranslation(new Vector3(translation, 0)) *
                    Matrix.CreateRotationZ(rotation) *
-                   Matrix.CreateScale(new Vector3(zoom, zoom, 0));
+                   Matrix.CreateScale(new Vector3(zoom, zoom, 0)) *
+                   Matrix.CreateTranslation(new Vector3(ScreenCenter, 0));
         }
 
         /// <summary>
