@@ -63,7 +63,7 @@ namespace SytaVio.Camera
         {
             // Half the screen in pixels, with float division, so odd sizes keep the half pixel:
             // 1280x720 gives (640, 360).
-            get { return new Vector2((float)screenWidth, (float)screenHeight) / 2; }
+            get { return new Vector2(screenWidth, screenHeight) / 2; }
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace SytaVio.Camera
         /// </summary>
         public float ScreenWidth
         {
-            get { return (float)screenWidth; }
+            get { return screenWidth; }
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace SytaVio.Camera
         /// </summary>
         public float ScreenHeight
         {
-            get { return (float)screenHeight; }
+            get { return screenHeight; }
         }
 
         /// <summary>
