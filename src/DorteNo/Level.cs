@@ -522,7 +522,7 @@ namespace DorteNo
             Vector2 position = new Vector2(-500, 310);
             // The layer speeds are fractions of the camera speed, so further layers move more
             // slowly: front 1/1, middleLayer2 1/2, middleLayer1 1/3, back 1/4.
-            Layer frontLayer = new Layer(cameraSpeed / 1, position - Vector2.UnitY * 100, CameraSpeed);
+            Layer frontLayer = new Layer(cameraSpeed / 1, position - Vector2.UnitY * 100, 0.1f);
             Layer middleLayer1 = new Layer(cameraSpeed / 3, position + Vector2.UnitY * 100, 0.3f);
             Layer middleLayer2 = new Layer(cameraSpeed / 2, position - Vector2.UnitY * 150, 0.2f);
             Layer backLayer = new Layer(cameraSpeed / 4, position, 0.4f);
