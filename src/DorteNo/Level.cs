@@ -311,7 +311,7 @@ namespace DorteNo
                  // Player saiu pelo lado direito.
                  if (player.Position.X + player.Width / 2 >= debugCamera.Position.X + debugCamera.ScreenWidth / 2)
                  {
-                     // The flag is only ever set, never cleared, in the shown code.
+                     // The flag is only ever set, never cleared.
                      playerIsOutScreen = true;
                      player.Position = new Vector2(debugCamera.Position.X + debugCamera.ScreenWidth / 2 - player.Width / 2,
                                                    player.Position.Y);
