@@ -81,7 +81,7 @@ namespace DorteNo
         // Inicia o movimento da câmera caso o jogado tenha andado.
         private bool isStarted;
 
-        public bool PlayerisOutScreen
+        public bool PlayerIsOutScreen
         {
             get { return playerIsOutScreen; }
         }
