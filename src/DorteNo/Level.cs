@@ -659,7 +659,6 @@ namespace DorteNo
             Vector2 next = pos + (Vector2.UnitY * 55);
             Vector2 next2 = next + (Vector2.UnitY * 55);
 
-            string time = "";
             spriteBatch.Begin();
 
             // Desenha o score.
@@ -674,7 +673,7 @@ namespace DorteNo
             spriteBatch.DrawString(this.hudFont, " x " + this.player.Bonus.ToString(), next2 + new Vector2(bonus.Width, -bonus.Height/4), Color.White);
             
             // Desenha o tempo.
-            time = this.time.Minutes.ToString("00") + ":" + this.time.Seconds.ToString("00");
+            string time = this.time.Minutes.ToString("00") + ":" + this.time.Seconds.ToString("00");
             // Centred on X using half the measured text width as the origin. The minutes wrap at
             // 60 because TimeSpan.Minutes is a component, not the total.
             spriteBatch.DrawString(this.hudFont, time, new Vector2(Config.ScreenWidth/2, pos.Y), Color.White, 0f, new Vector2(this.hudFont.MeasureString(time).X/2 , 0), 1f, SpriteEffects.None, 1f);
