@@ -14,7 +14,7 @@ using Xunit;
 namespace DorteNo.Tests
 {
     /// <summary>
-    /// One test for each job, through the real game class: its level, player and world.
+    /// One test for each thing the game does, through the real game class: its level, player and world.
     /// </summary>
     public class GameTests : IDisposable
     {

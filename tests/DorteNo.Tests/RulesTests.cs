@@ -7,7 +7,7 @@ using Xunit;
 namespace DorteNo.Tests
 {
     /// <summary>
-    /// The engine's rules that the jobs rest on.
+    /// The engine's rules that the game rests on.
     /// </summary>
     public class RulesTests
     {
